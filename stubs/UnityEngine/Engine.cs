@@ -130,6 +130,9 @@ namespace UnityEngine
                 }
         }
 
+        /// <summary>Coroutines end when their object is deactivated.</summary>
+        internal static void Deactivated() { routines.RemoveAll(r => !Live(r.owner)); }
+
         static List<MonoBehaviour> Scripts()
         {
             return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();

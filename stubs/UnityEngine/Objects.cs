@@ -52,6 +52,8 @@ namespace UnityEngine
             active = value;
             if (value)
                 Engine.Activated();
+            else
+                Engine.Deactivated();
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
