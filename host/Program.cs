@@ -149,20 +149,19 @@ public static class Host
     /// <summary>A button calls its handler while active and interactable; a toggle flips.</summary>
     static void Tap(GameObject o)
     {
-        Button button = o.GetComponent<Button>();
-        Toggle toggle = o.GetComponent<Toggle>();
-        if (!o.activeInHierarchy || (button ?? (Selectable)toggle) == null || !(button ?? (Selectable)toggle).interactable)
+        Selectable control = o.GetComponent<Selectable>();
+        if (!o.activeInHierarchy || !(control is Button || control is Toggle) || !control.interactable)
             Console.WriteLine(o.name + " can't be tapped now");
-        else if (button != null)
-            button.onClick.Invoke();
+        else if (control is Button)
+            ((Button)control).onClick.Invoke();
         else
-            toggle.isOn = !toggle.isOn;
+            ((Toggle)control).isOn = !((Toggle)control).isOn;
     }
 
     /// <summary>Each active control and label, the time scale and the camera.</summary>
     static void Show()
     {
-        foreach (GameObject o in Engine.Objects.Where(o => o.activeInHierarchy && o.GetComponent<Graphic>() != null || o.GetComponent<Selectable>() != null && o.activeInHierarchy))
+        foreach (GameObject o in Engine.Objects.Where(o => o.activeInHierarchy && (o.GetComponent<Graphic>() != null || o.GetComponent<Selectable>() != null)))
         {
             string line = "  " + o.name;
             Text text = o.GetComponent<Text>();

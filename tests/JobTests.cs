@@ -18,7 +18,7 @@ public class JobTests
         game.Play("Player2").Run("tap PauseButton", "tap Quit", "wait 0.1");
         Assert.True(Active("MainMenu"));
         Assert.Same(first, Options);
-        Assert.Single(Engine.Objects.Where(o => o.GetComponent<VolumeSingletonScript>() != null));
+        Assert.Single(Engine.Objects, o => o.GetComponent<VolumeSingletonScript>() != null);
         game.Run("tap OptionsBtn", "slide GoalSlider 6", "tap OptionsBack");
         Assert.Contains("\"Goalcount\":6", game.Saved);
         Assert.Contains("\"Timecount\":4", game.Saved);
@@ -293,7 +293,7 @@ public class JobTests
         Assert.Equal(0f, Time.timeScale);
         game.Run("wait 1");
         Assert.Equal(5, Options.coins);
-        Assert.Single(said.Split('\n').Where(l => l.StartsWith("banner shown")));
+        Assert.Single(said.Split('\n'), l => l.StartsWith("banner shown"));
     }
 
     [Fact]

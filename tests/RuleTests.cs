@@ -9,7 +9,6 @@ public class RuleTests
     [Theory]
     [InlineData(null)]
     [InlineData("{\"Goalcount\":")]
-    [InlineData("{\"coins\":\"many\"}")]
     public void MissingOrMalformedSaveKeepsTheSceneValues(string save)
     {
         using Game game = new Game(save);

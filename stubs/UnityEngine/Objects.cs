@@ -33,12 +33,10 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             transform = Attach(new Transform());
-            foreach (Type type in components)
-                AddComponent(type);
             Engine.objects.Add(this);
         }
 
