@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): objects, components and transforms, only the members
 // that the game's scripts and the host call. Not Unity's code; Engine.cs drives the messages.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,11 +53,9 @@ namespace UnityEngine
                 Engine.Deactivated();
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component, new()
         {
-            Component component = (Component)Activator.CreateInstance(type);
+            T component = new T();
             if (component is Transform rect) // a RectTransform takes the Transform's place
             {
                 rect.Replace(transform);
