@@ -13,6 +13,9 @@ public static class Host
     const string Usage = "usage: tap NAME | slide NAME VALUE | hold NAME | let NAME | touch [X Y ...] | key escape | "
         + "enter A B | exit A B | hit A B | part A B | put NAME X Y Z | spin NAME X Y Z | push NAME X Y Z | wait SECONDS | show [NAME] | quit";
 
+    /// <summary>The commands whose second word names an object.</summary>
+    static readonly string[] Naming = { "tap", "slide", "hold", "let", "enter", "exit", "hit", "part", "put", "spin", "push", "show" };
+
     static bool quit;
 
     public static int Main(string[] args)
@@ -89,7 +92,7 @@ public static class Host
             Show();
             return true;
         }
-        else if (w.Length > 1 && a == null)
+        else if (w.Length > 1 && a == null && Naming.Contains(verb))
         {
             Console.WriteLine("no object named " + w[1]);
             return true;
@@ -98,14 +101,23 @@ public static class Host
         {
             Transform t = a.transform;
             Rigidbody body = a.GetComponent<Rigidbody>();
+            Renderer renderer = a.GetComponent<Renderer>();
             Console.WriteLine(a.name + ": position " + t.position + ", angles " + t.eulerAngles + (body == null ? "" : ", velocity " + body.velocity + ", angular drag " + body.angularDrag)
-                + ", tag " + a.tag + (a.activeInHierarchy ? ", active" : ", inactive"));
+                + ", tag " + a.tag + (a.activeInHierarchy ? ", active" : ", inactive")
+                + (t is RectTransform rect ? ", anchored position " + rect.anchoredPosition + ", size " + rect.sizeDelta : "")
+                + (renderer == null ? "" : ", materials " + string.Join(", ", renderer.materials.Select(m => m.name))));
             return true;
         }
         else if (verb == "tap" && w.Length == 2)
             Tap(a);
         else if (verb == "slide" && w.Length == 3 && a.GetComponent<Slider>() != null)
-            a.GetComponent<Slider>().value = float.Parse(w[2]);
+        {
+            float value = float.Parse(w[2]);
+            if (a.activeInHierarchy && a.GetComponent<Slider>().interactable)
+                a.GetComponent<Slider>().value = value;
+            else
+                Console.WriteLine(a.name + " can't be slid now");
+        }
         else if ((verb == "hold" || verb == "let") && w.Length == 2 && Scenes.TouchAreas.ContainsKey(w[1]))
         {
             if (a.activeInHierarchy)
