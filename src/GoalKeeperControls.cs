@@ -54,8 +54,8 @@ public class GoalKeeperControls : MonoBehaviour
 
 	void Update ()
 	{
-		//If the user presses button 1:
-		if (Button1Touched == true)
+		//If the user presses button 1 (and a finger is on the screen):
+		if (Button1Touched == true && Input.touchCount > 0)
 		{
 			// With several fingers down, button 1 follows the lowest touch on screen, so each
 			// player's finger is picked by screen half rather than by touch order.
@@ -75,8 +75,7 @@ public class GoalKeeperControls : MonoBehaviour
 
 			else
 			{
-				// With one touch this is index 0; with no touches it is -1, and GetTouch below
-				// would then be handed an invalid index.
+				// With one touch this is index 0; with no touches this block is skipped.
 				j1 = Input.touchCount - 1;
 			}
 
@@ -154,8 +153,8 @@ public class GoalKeeperControls : MonoBehaviour
 			Yinitial1 = Input.GetTouch (j1).position.y;
 		}
 
-		//If the user presses button 2 (for two player games):
-		if (Button2Touched == true)
+		//If the user presses button 2 (for two player games, and a finger is on the screen):
+		if (Button2Touched == true && Input.touchCount > 0)
 		{
 			// Button 2 mirrors button 1 but follows the highest touch on screen.
 			if (Input.touchCount > 1)

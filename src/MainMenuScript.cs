@@ -141,7 +141,6 @@ public class MainMenuScript : MonoBehaviour
             }
             else if (ControlChoice.activeInHierarchy)
             {
-                ButtonSound();
                 CtrlBackBtn();
             }
         }
@@ -261,6 +260,8 @@ public class MainMenuScript : MonoBehaviour
             FieldImage3.SetActive(false);
             FieldImage2.SetActive(false);
             FieldImage1.SetActive(true);
+            Unlocked2Button.SetActive(false);
+            Unlocked3Button.SetActive(false);
         }
         else if (VolumeSingletonScript.gameoptions.FieldNumber == 2 )
         {
@@ -290,6 +291,7 @@ public class MainMenuScript : MonoBehaviour
             FieldImage1.SetActive(false);
             FieldImage3.SetActive(false);
             FieldImage2.SetActive(true);
+            Unlocked3Button.SetActive(false);
         }
         else if (VolumeSingletonScript.gameoptions.FieldNumber == 3 )
         {
@@ -317,6 +319,7 @@ public class MainMenuScript : MonoBehaviour
             FieldImage1.SetActive(false);
             FieldImage2.SetActive(false);
             FieldImage3.SetActive(true);
+            Unlocked2Button.SetActive(false);
         }
     }
     /// <summary>

@@ -100,7 +100,9 @@ public class JobTests
         Win(game, "Easy", 1);
         game.Run("tap Player2", "tap FieldRight");
         Assert.Equal("200/200", Text("LockedText"));
-        game.Run("tap Unlocked2Button");
+        game.Run("tap FieldRight");
+        Assert.False(Obj("Unlocked2Button").activeSelf);
+        game.Run("tap FieldLeft", "tap Unlocked2Button");
         Assert.Equal(0, Options.coins);
         Assert.True(Obj("PlayButton").GetComponent<Button>().interactable);
         Assert.Contains("\"coins\":0,\"Field2unlocked\":true", game.Saved);
@@ -184,7 +186,9 @@ public class JobTests
     public void KeepersFollowTheirOwnFingers()
     {
         using Game game = new Game();
-        game.Play("Player2").Run("touch 500 300", "hold ButtonImage1", "touch 500 340");
+        game.Play("Player2");
+        Assert.DoesNotContain("Exception", game.Said(() => game.Run("hold ButtonImage1", "hold ButtonImageAI", "let ButtonImageAI")));
+        game.Run("touch 500 300", "touch 500 340");
         Assert.Equal(-14.5f, Position("GoalKeeper01").z, 3);
         game.Run("touch 540 340");
         Assert.Equal(140f, Angles("GoalKeeper01").z, 2);
