@@ -76,9 +76,9 @@ public class GKAIscript : MonoBehaviour {
 			if (TheBall.transform.position.z < 17f) {
 				if (TheBall.transform.position.x > -3.9f) {
 					if (TheBall.transform.position.x < 3.9f) {
-						// 57.29578 converts radians to degrees. Atan gives -90..90 from the ball's
-						// height above 1.15 over its x, e.g. x = 1, y = 2.15 gives 45.
-						RedGKangle = 57.29578f * Mathf.Atan((TheBall.transform.position.y - 1.15f) / TheBall.transform.position.x);
+						// The angle, -90..90 degrees, comes from the ball's height above 1.15 over
+						// its x, e.g. x = 1, y = 2.15 gives 45.
+						RedGKangle = Mathf.Rad2Deg * Mathf.Atan((TheBall.transform.position.y - 1.15f) / TheBall.transform.position.x);
 						if (TheBall.transform.position.x > 0f) {
 							// Adding 90 on the positive-x side keeps the target angle within
 							// 0..180. For x = 1, y = 2.15 the keeper aims at 135.

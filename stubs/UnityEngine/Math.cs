@@ -102,6 +102,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = (float)(180.0 / Math.PI);
+
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Atan(float f) { return (float)Math.Atan(f); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
