@@ -21,7 +21,7 @@ public class VolumeSingletonScript : MonoBehaviour
 	GameObject TimerSlider;
 	GameObject ToggleSound;
 	GameObject ToggleVibration;
-	GameObject scoreVtimerText;
+	GameObject scoreVtimeText;
 	public int scoreVStime;
 	public int OneOrTwoPlayer;
 
@@ -92,7 +92,7 @@ public class VolumeSingletonScript : MonoBehaviour
 		SoundSlider = GameObject.Find ("VolumeSlider");
 		GoalSlider = GameObject.Find ("GoalSlider");
 		TimerSlider = GameObject.Find ("TimerSlider");
-		scoreVtimerText = GameObject.FindWithTag ("WCCtext");
+		scoreVtimeText = GameObject.FindWithTag ("WCCtext");
 
 		if (volumelevel != 0)
 			ToggleSound.GetComponent<Toggle> ().isOn = true;
@@ -107,12 +107,12 @@ public class VolumeSingletonScript : MonoBehaviour
 		// Only 1 means goals mode, and any other value shows the timer.
 		if (scoreVStime == 1)
 				{
-				scoreVtimerText.GetComponent<Text> ().text = "Goals";
+				scoreVtimeText.GetComponent<Text> ().text = "Goals";
 				TimerSlider.SetActive (false);
 				}
 		else
 				{
-				scoreVtimerText.GetComponent<Text> ().text = "Timer";
+				scoreVtimeText.GetComponent<Text> ().text = "Timer";
 				GoalSlider.SetActive (false);
 				}
 
